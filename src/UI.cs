@@ -70,6 +70,7 @@ public class UI : MonoBehaviour
             joystick.OnPointerUp(new PointerEventData(EventSystem.current));
             carControls.SetActive(v);
         }
+        else carControls.SetActive(Player.human.car != null);
         joystick.enabled = v;
     }
 }

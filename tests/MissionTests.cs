@@ -55,6 +55,15 @@ public class MissionTests
     }
 
     [Fact]
+    public void TalkReachesTheTaxiDriverEvenByCar()
+    {
+        Host.Seen(Host.Play("Mission=4\n", "goto Boss; wait 13; goto VAZ2107; wait 0.5; tap; goto Driver 1; wait 13; tap; goto Boss").output,
+            "bottom: Talk with a taxi driver", "map: around Player: Driver 1 yellow", "> goto Driver 1",
+            "bottom: I know why you came", "bottom: I'm not going to work for the mafia", "bottom: Fuck off",
+            "bottom: Back to Boris", "car controls: shown", "> goto Boss", "banner: Mission Passed | <color=white>RESPECT +</color>");
+    }
+
+    [Fact]
     public void CarStealingTaxiBringsTheTaxiToBoris()
     {
         Host.Seen(Host.Play("Mission=5\n", "goto Boss; wait 9; goto Taxi; wait 0.5; tap; goto Boss").output,
