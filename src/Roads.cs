@@ -49,12 +49,12 @@ public class Roads : MonoBehaviour
         //получение  json-файла по дорогам на карте
         Transform road;
         Transform carRoads = transform.GetChild(1);
-        string[] allData = new string[carRoads.childCount - 1];
+        List<string> allData = new List<string>();
         for (int i = 0; i < carRoads.childCount; i++)
         {
             road = carRoads.GetChild(i);
             if (skipRoads.Find(el => el == road) == null)
-                allData[i] = JsonUtility.ToJson(new SaveableRoad(road, transform.position));
+                allData.Add(JsonUtility.ToJson(new SaveableRoad(road, transform.position)));
         }
         File.WriteAllLines(Application.dataPath + "/RoadsData.json", allData);
     }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -117,5 +119,45 @@ public class SceneTests : IDisposable
         Run(3);
         Assert.True(bus.position.z > 10);
         Assert.False(horn.enabled);
+    }
+
+    [Fact]
+    public void RoadsDataIsWrittenFromTheRoadMeshesAndReadBack()
+    {
+        Transform roadsT = Make("Roads", 0, 100), carRoads = Make("CarRoads", 0, 0);
+        Make("Walkways", 0, 0).parent = roadsT;
+        carRoads.parent = roadsT;
+        for (int r = 0; r < 3; r++)
+        {
+            // Pairs of vertices across the road, 8 wide, every 10 along x.
+            Transform road = Make("Road " + r, 0, 0);
+            road.parent = carRoads;
+            road.gameObject.AddComponent<RoadProperties>();
+            road.gameObject.AddComponent<MeshFilter>().sharedMesh = new Mesh
+            {
+                vertices = Enumerable.Range(0, 20).Select(i => new Vector3(i / 2 * 10, 0, r * 50 + i % 2 * 8)).ToArray()
+            };
+        }
+        Roads roads = roadsT.gameObject.AddComponent<Roads>();
+        roads.skipRoads = new List<Transform> { carRoads.GetChild(1) };
+        string file = Path.Combine(Application.dataPath, "RoadsData.json"), kept = File.ReadAllText(file);
+        try
+        {
+            // As the editor's context menu calls it.
+            typeof(Roads).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
+                .Single(m => m.GetCustomAttribute<ContextMenu>()?.menuItem == "GenerateRoadsData").Invoke(roads, null);
+            roads.roadsData = new TextAsset(File.ReadAllText(file));
+        }
+        finally
+        {
+            File.WriteAllText(file, kept);
+        }
+        Assert.Equal(2, roads.roadsData.text.Trim().Split('\n').Length);
+        Run(0.1f);
+
+        Road road0 = Roads.GetClosest(Make("Car", 20, 106.8f, 90), null), road2 = Roads.GetClosest(Make("Car", 20, 206.8f, 90), null);
+        Assert.Equal(new[] { new Vector3(20, 0, 106.8f), new Vector3(70, 0, 106.8f), new Vector3(170, 0, 106.8f) }, road0.points);
+        Assert.Equal(new[] { new Vector3(70, 0, 101.2f), new Vector3(20, 0, 101.2f), new Vector3(-80, 0, 101.2f) }, road0.points2);
+        Assert.Equal(new Vector3(20, 0, 206.8f), road2.points[0]);
     }
 }
