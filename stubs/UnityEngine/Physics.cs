@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+        public static Vector3 gravity { get; } = new Vector3(0, -9.81f, 0);
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask = ~0) =>
             Cast(origin, Vector3.zero, direction, out hitInfo, maxDistance, layerMask);
@@ -52,7 +52,7 @@ namespace UnityEngine
                     if (axis == 0) normal.x = -Math.Sign(direction.x);
                     else if (axis == 1) normal.y = -Math.Sign(direction.y);
                     else normal.z = -Math.Sign(direction.z);
-                    hitInfo = new RaycastHit { transform = c.transform, normal = normal, distance = enter };
+                    hitInfo = new RaycastHit { transform = c.transform, normal = normal };
                 }
             }
             return best < float.PositiveInfinity;
@@ -81,7 +81,6 @@ namespace UnityEngine
     {
         public Transform transform;
         public Vector3 normal;
-        public float distance;
     }
 
     public struct LayerMask
