@@ -68,7 +68,7 @@ public class EnterExitManager : MonoBehaviour
     //отключить машину с таким-то названием
     public static void SetByName(string name, bool v = false)
     {
-        cars[cars.FindIndex(el => !el.disabled && el.t.name == name)].disabled = v;
+        cars[cars.FindIndex(el => el.t.name == name)].disabled = v;
     }
 
     public static void DestroyByName(string name)

@@ -78,6 +78,9 @@ public class SceneTests : IDisposable
         EnterExitManager.SetByName("Near", true);
         Run(0.6f);
         Assert.False(button.activeSelf);
+        EnterExitManager.SetByName("Near", false);
+        Run(0.6f);
+        Assert.True(button.activeSelf);
 
         EnterExitManager.DestroyByName("Near");
         Run(0.1f);
